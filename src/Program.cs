@@ -1,6 +1,10 @@
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using GALREVAN.Framework.ApiUtils.Utils;
+using GALREVAN.Identity.Business;
+using GALREVAN.PIM.Business;
+using GALREVAN.ProductTraceability.Business.Constants.ApplicationRoot;
 
 namespace GALREVAN.TraceabilityPimPublic.Apis;
 
@@ -12,6 +16,11 @@ public class Program
 
         // Add services to the container.
         builder.Services.AddControllers();
+        builder.Services.AddApiVersioning();
+        builder.Services.AddSingleton<IHttpRequestHelper, HttpRequestHelper>();
+        builder.Services.AddScoped<IApplicationService, ApplicationService>();
+        builder.Services.AddScoped<IProductTemplateService, ProductTemplateService>();
+        builder.Services.AddSingleton(builder.Configuration.GetSection("ApplicationRoot").Get<ApplicationRoot>());
 
         builder.Services.AddEndpointsApiExplorer();
         builder.Services.AddSwaggerGen();

@@ -1,0 +1,6 @@
+namespace GALREVAN.ProductTraceability.Business.Constants.ApplicationRoot;
+
+public class ApplicationRoot
+{
+    public Guid ApplicationIdRoot { get; set; }
+}

@@ -58,9 +58,9 @@ namespace GALREVAN.TraceabilityPimPublic.Apis.Controllers
             [FromQuery] string filter = "{ }")
             => await this.ExecuteFunction(async applicationId =>
             {
-                // A filter that is the JSON literal null deserializes to null, and the assignments
-                // below would then throw; malformed JSON throws a JsonException.
-                var filterObject = JsonSerializer.Deserialize<ProductTemplateQueryModel>(filter);
+                // A filter that is the JSON literal null is taken as an empty filter; malformed JSON
+                // throws a JsonException.
+                var filterObject = JsonSerializer.Deserialize<ProductTemplateQueryModel>(filter) ?? new ProductTemplateQueryModel();
                 // Query-string paging, sort and type always override any same-named values inside
                 // the filter JSON.
                 filterObject.PageSize = size;
